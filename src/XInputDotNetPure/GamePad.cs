@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.InteropServices;
+namespace XInputDotNetPure
+{
+    public class GamePad
+    {
+        public static GamePadState GetState(PlayerIndex playerIndex)
+        {
+            // Unmanaged buffer sized to the raw native struct; it is copied into a managed value
+            // and freed before returning.
+            IntPtr intPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(GamePadState.RawState)));
+            uint num = Imports.XInputGamePadGetState((uint)playerIndex, intPtr);
+            GamePadState.RawState rawState = (GamePadState.RawState)Marshal.PtrToStructure(intPtr, typeof(GamePadState.RawState));
+            Marshal.FreeHGlobal(intPtr);
+            // A native status of zero marks the pad as connected.
+            return new GamePadState(num == 0u, rawState);
+        }
+        public static void SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
+        {
+            Imports.XInputGamePadSetState((uint)playerIndex, leftMotor, rightMotor);
+        }
+    }
+}
