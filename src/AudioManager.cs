@@ -42,7 +42,7 @@ public class AudioManager : Singleton<AudioManager> {
 		// Starts the music matching the initial view, which also plays the change sound once on
 		// load.
 		if(!Application.loadedLevelName.Equals("menu")){
-			if(GameLogic.Instance.CurrentView == GameLogic.View.DEVIL){
+			if(GameLogic.Instance.CurrentView == ViewType.Devil){
 				OnDevilView();
 			}else{
 				OnAngelView();
