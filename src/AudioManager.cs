@@ -36,6 +36,7 @@ public class AudioManager : Singleton<AudioManager> {
 		if(!Application.loadedLevelName.Equals("menu")){
 			Player.Instance.OnJump.AddListener(OnJump);
 			Player.Instance.OnWallJump.AddListener(OnJump);
+			FindObjectOfType<PortalController>().OnMinionCollected.AddListener(OnPortal);
 		}
 
 
@@ -55,8 +56,7 @@ public class AudioManager : Singleton<AudioManager> {
 	}
 	/// <summary> PlayAngelTheme </summary>
 	public void OnAngelView (){
-		// Both views play the DevilChange clip; AngelChange is never played here.
-		ChangeEffect ();
+		effects.PlayOneShot (AngelChange);
 		musicDevil.Pause ();
 		musicAngel.clip = AngelTheme;
 		// The theme starts half a second after the other one pauses, so the change sound is heard

@@ -23,6 +23,8 @@ public class PortalController : MonoBehaviour
 
     private Animation anim;
 
+    public SafeEvent OnMinionCollected = new SafeEvent();
+
     // Start is called before the first frame update
     void Start()
     {
@@ -108,6 +110,7 @@ public class PortalController : MonoBehaviour
         acceptedMinions++;
         go.SetActive(false);
         anim.Play();
+        OnMinionCollected.Invoke();
     }
 
     /// <summary>

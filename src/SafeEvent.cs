@@ -56,6 +56,7 @@ public class SafeEvent<T1, T2>
 	public void ClearDelegate()
 	{
 		_onEvent = null;
+		_listeners.Clear();
 	}
 	
 	private const string WarningMessage_ListenerExists = "Prevented adding duplicate listener.";
@@ -124,6 +125,7 @@ public class SafeEvent<T>
 	public void ClearDelegate()
 	{
 		_onEvent = null;
+		_listeners.Clear();
 	}
 
 	private const string WarningMessage_ListenerExists = "Prevented adding duplicate listener.";
