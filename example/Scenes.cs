@@ -37,7 +37,7 @@ public static class Scenes
         Make("Keeper").AddComponent<DontDestroyOnLoad>();
     }
 
-    private static void Level()
+    public static void Level()
     {
         var player = Make("Player", null, 0, 0, PlayerLayer);
         var body = player.AddComponent<Rigidbody2D>();
