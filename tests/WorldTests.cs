@@ -42,6 +42,8 @@ public class WorldTests : SceneTest
     public void TheEndingFlipsTheViewAndHidesThePlayerOnce()
     {
         Level();
+        int flips = 0;
+        GameLogic.Instance.OnAngelView.AddListener(() => flips++);
         Enter("Ending", "Minion1");
         Assert.Equal(ViewType.Devil, GameLogic.Instance.CurrentView);
         Enter("Ending", "Player");
@@ -49,7 +51,7 @@ public class WorldTests : SceneTest
         Assert.False(Get<SpriteRenderer>("Player").enabled);
         Assert.Null(Engine.Objects.FirstOrDefault(o => o.name == "Player(Clone)"));
         Enter("Ending", "Player");
-        Assert.Equal(ViewType.Angel, GameLogic.Instance.CurrentView);
+        Assert.Equal(1, flips);
     }
 
     [Fact]
@@ -74,16 +76,15 @@ public class WorldTests : SceneTest
         Level();
         var bloom = Get<BloomAndFlares>("MainCamera");
         var effect = Get<EffectCamera>("MainCamera");
-        float high = 0, lowAfterHigh = float.MaxValue;
-        for (int i = 0; i < 120; i++)
+        int swings = 0;
+        for (int i = 0; i < 240; i++)
         {
             Step();
-            high = System.Math.Max(high, bloom.bloomIntensity);
-            if (high > effect.MaxBloom - 0.1f)
-                lowAfterHigh = System.Math.Min(lowAfterHigh, bloom.bloomIntensity);
+            Assert.InRange(bloom.bloomIntensity, swings == 0 ? 1 : effect.MinBloom, effect.MaxBloom);
+            if (swings % 2 == 0 ? bloom.bloomIntensity > effect.MaxBloom - 0.1f : bloom.bloomIntensity < effect.MinBloom + 0.1f)
+                swings++;
         }
-        Assert.InRange(high, effect.MaxBloom - 0.1f, effect.MaxBloom);
-        Assert.InRange(lowAfterHigh, effect.MinBloom, effect.MinBloom + 0.1f);
+        Assert.True(swings >= 3);
     }
 
     [Fact]
