@@ -66,7 +66,7 @@ public static class Program
                 Find(w[1]).SendMessage(message, Find(w[2]).GetComponent<Collider2D>());
                 break;
             case "wait":
-                for (float t = 0; t < Number(w[1]) && !Engine.QuitRequested; t += Frame)
+                for (int frame = 0; frame < Math.Round(Number(w[1]) / Frame) && !Engine.QuitRequested; frame++)
                     Engine.Step(Frame);
                 return;
             case "show":
