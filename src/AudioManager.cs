@@ -58,6 +58,7 @@ public class AudioManager : Singleton<AudioManager> {
 	public void OnAngelView (){
 		effects.PlayOneShot (AngelChange);
 		musicDevil.Pause ();
+		CancelInvoke ("MusicDevilPlay");
 		musicAngel.clip = AngelTheme;
 		// The theme starts half a second after the other one pauses, so the change sound is heard
 		// first.
@@ -71,6 +72,7 @@ public class AudioManager : Singleton<AudioManager> {
 	public void OnDevilView(){
 		ChangeEffect ();
 		musicAngel.Pause ();
+		CancelInvoke ("MusicAngelPlay");
 		musicDevil.clip = DevilTheme;
 		Invoke ("MusicDevilPlay", 0.5f);
 	}

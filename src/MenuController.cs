@@ -44,8 +44,6 @@ public class MenuController : Singleton<MenuController> {
 
     private IEnumerator LoadLevelAnimated(string lvl, string animation)
     {
-        OnButtonClick.Invoke();
-
         AnimationClip clip = MenuAnimation.GetClip(animation);
 
         MenuAnimation.Play(animation);

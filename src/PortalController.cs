@@ -15,6 +15,8 @@ public class PortalController : MonoBehaviour
 
     private float distanceBetweenStartAndEnd;
     private Vector2 startingPosition;
+    // Minions accepted and still being pulled: they count toward the maximum before they arrive.
+    private int pullingMinions;
 
     public Minions minions;
 
@@ -41,8 +43,9 @@ public class PortalController : MonoBehaviour
     {
         if (IsInLayerMask(other.gameObject, acceptLayerMask))
         {
-            if (acceptedMinions < maxAccpetedMinions)
+            if (acceptedMinions + pullingMinions < maxAccpetedMinions)
             {
+                pullingMinions++;
                 startingPosition = other.gameObject.transform.position;
 
                 // The pull ends when the minion has moved to within 0.3 of this distance from its
@@ -65,6 +68,9 @@ public class PortalController : MonoBehaviour
     {
         AngelMinion goComponentAngelMinion = go.GetComponent<AngelMinion>();
         DevilMinion goComponentDevilMinion = go.GetComponent<DevilMinion>();
+        // Copied before the first yield, so a minion entering later doesn't change this pull.
+        Vector2 pullStart = startingPosition;
+        float pullDistance = distanceBetweenStartAndEnd;
 
 
         // The minion's own script is disabled and it is taken out of the minion lists before the
@@ -83,7 +89,7 @@ public class PortalController : MonoBehaviour
 
         yield return null;
 
-        while (Vector2.Distance(startingPosition, go.transform.position) <= (distanceBetweenStartAndEnd - 0.3f))
+        while (Vector2.Distance(pullStart, go.transform.position) <= (pullDistance - 0.3f))
         {
             // Each frame covers only a fraction of the remaining gap, so the minion never lands
             // exactly on the end point. The 0.3 margin above lets the loop finish.
@@ -91,6 +97,7 @@ public class PortalController : MonoBehaviour
             yield return null;
         }
 
+        pullingMinions--;
         SuccessfullyCollectedMinion(go);
 
         if(acceptedMinions >= maxAccpetedMinions)

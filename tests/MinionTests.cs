@@ -120,6 +120,22 @@ public class MinionTests : SceneTest
     }
 
     [Fact]
+    public void MinionsEnteringTogetherAreEachPulledInAndNoMoreThanTheMaximumAccepted()
+    {
+        Level();
+        Move("Minion1", 12, 0);
+        Enter("Portal", "Minion1");
+        Move("Minion2", 15, 2);
+        Enter("Portal", "Minion2");
+        Enter("Portal", "Minion3");
+        Run(3);
+        Assert.True(Vector2.Distance(Position("Minion1"), Position("PortalCenter")) < 0.3f + 1e-4f);
+        Assert.True(Vector2.Distance(Position("Minion2"), Position("PortalCenter")) < 0.3f + 1e-4f);
+        Assert.Equal(2, GameLogic.Instance.NumberOfMinionsCollected);
+        Assert.True(Get<DevilMinion>("Minion3").enabled);
+    }
+
+    [Fact]
     public void TheCounterReadsCollectedOverTotal()
     {
         Level();

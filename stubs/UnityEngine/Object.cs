@@ -191,6 +191,11 @@ namespace UnityEngine
             InvokeRepeating(methodName, time, 0);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.invocations.RemoveAll(i => i.owner == this && i.name == methodName);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.invocations.Add(new Engine.Invocation { owner = this, name = methodName, at = Time.time + time, repeat = repeatRate });
