@@ -9,7 +9,7 @@ public class DevilMinion : MinionBehaviour {
     public Sprite DevilSprite;
     public float MovementSpeed = 3f;
     private float extraSpeed = 3f;
-    private bool _playerIsLeft;
+    private bool _playerIsRight;
     public GameObject Particles;
 
 	private void Start () {
@@ -24,12 +24,11 @@ public class DevilMinion : MinionBehaviour {
         if (!Active)
             return;
         
-        // The player counts as left when the player is further right, so velocity points away from
-        // the player.
-        _playerIsLeft = _transform.position.x < Player.Instance.transform.position.x;
+        // Velocity points away from the player.
+        _playerIsRight = _transform.position.x < Player.Instance.transform.position.x;
 
         // Only x is set, so gravity still drives y.
-        rb.velocity = new Vector2((_playerIsLeft ? -1 : 1) * MovementSpeed, rb.velocity.y);
+        rb.velocity = new Vector2((_playerIsRight ? -1 : 1) * MovementSpeed, rb.velocity.y);
     }
 
     private void OnEnable()
