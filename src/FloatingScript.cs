@@ -67,16 +67,15 @@ public class FloatingScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// The two coin flips pick one of four diagonal directions with equal odds. POption sets the
-    /// sign of x and NOption the sign of y.
+    /// The two coin flips pick one of four diagonal directions with equal odds.
     /// </summary>
     private void RandomForceMethod(Rigidbody2D rb2D)
     {
-        bool POption = UnityEngine.Random.value < 0.5;
-        bool NOption = UnityEngine.Random.value < 0.5;
+        bool positiveX = UnityEngine.Random.value < 0.5;
+        bool positiveY = UnityEngine.Random.value < 0.5;
         Vector2 f = Vector2.zero;
 
-        if (POption && NOption)
+        if (positiveX && positiveY)
         {
             // Each axis gets between 5 and 10 on the positive side or -5 to -10 on the negative
             // side, with the default limits.
@@ -86,13 +85,13 @@ public class FloatingScript : MonoBehaviour {
             // For example, 10 on mass 1 over 0.02 s gives 0.2 units/s.
             rb2D.AddForce(f);
         }
-        else if (POption && !NOption)
+        else if (positiveX && !positiveY)
         {
             f.x = UnityEngine.Random.Range(minPositiveForce, maxPositiveForce);
             f.y = UnityEngine.Random.Range(minNegativeForce, maxNegativeForce);
             rb2D.AddForce(f);
         }
-        else if (!POption && NOption)
+        else if (!positiveX && positiveY)
         {
             f.x = UnityEngine.Random.Range(minNegativeForce, maxNegativeForce);
             f.y = UnityEngine.Random.Range(minPositiveForce, maxPositiveForce);
