@@ -8,12 +8,12 @@ namespace XInputDotNetPure
         {
             // Unmanaged buffer sized to the raw native struct; it is copied into a managed value
             // and freed before returning.
-            IntPtr intPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(GamePadState.RawState)));
-            uint num = Imports.XInputGamePadGetState((uint)playerIndex, intPtr);
-            GamePadState.RawState rawState = (GamePadState.RawState)Marshal.PtrToStructure(intPtr, typeof(GamePadState.RawState));
-            Marshal.FreeHGlobal(intPtr);
+            IntPtr statePointer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(GamePadState.RawState)));
+            uint status = Imports.XInputGamePadGetState((uint)playerIndex, statePointer);
+            GamePadState.RawState rawState = (GamePadState.RawState)Marshal.PtrToStructure(statePointer, typeof(GamePadState.RawState));
+            Marshal.FreeHGlobal(statePointer);
             // A native status of zero marks the pad as connected.
-            return new GamePadState(num == 0u, rawState);
+            return new GamePadState(status == 0u, rawState);
         }
         public static void SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor)
         {
