@@ -66,8 +66,8 @@ public class PortalController : MonoBehaviour
 
     IEnumerator MoveObjectToFinalPosition(GameObject go)
     {
-        AngelMinion goComponentAngelMinion = go.GetComponent<AngelMinion>();
-        DevilMinion goComponentDevilMinion = go.GetComponent<DevilMinion>();
+        AngelMinion angelMinion = go.GetComponent<AngelMinion>();
+        DevilMinion devilMinion = go.GetComponent<DevilMinion>();
         // Copied before the first yield, so a minion entering later doesn't change this pull.
         Vector2 pullStart = startingPosition;
         float pullDistance = distanceBetweenStartAndEnd;
@@ -75,16 +75,16 @@ public class PortalController : MonoBehaviour
 
         // The minion's own script is disabled and it is taken out of the minion lists before the
         // pull begins.
-        if (goComponentAngelMinion != null)
+        if (angelMinion != null)
         {
-            goComponentAngelMinion.enabled = false;
-            minions.Angels.Remove(goComponentAngelMinion);
+            angelMinion.enabled = false;
+            minions.Angels.Remove(angelMinion);
         }
 
-        if (goComponentDevilMinion != null)
+        if (devilMinion != null)
         {
-            goComponentDevilMinion.enabled = false;
-            minions.Devils.Remove(goComponentDevilMinion);
+            devilMinion.enabled = false;
+            minions.Devils.Remove(devilMinion);
         }
 
         yield return null;
